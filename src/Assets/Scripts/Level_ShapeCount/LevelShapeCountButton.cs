@@ -1,0 +1,60 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelShapeCountButton : MonoBehaviour
+{
+    public Button btn;
+    public Text text1;
+    public Text text2;
+    private Text curText;
+    private Text nextText;
+
+    private int number;
+    private LevelShapeCount levelShapeCount;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        btn.onClick.AddListener(() =>
+        {
+            if (!levelShapeCount.IsRight(number))
+            {
+                Singleton<LevelManager>.Instance.ReduceSec(2, transform.position);
+                Singleton<SoundManager>.Instance.PlayAudio("Audio_error");
+            }
+            else
+            {
+                levelShapeCount.AddScore(1);
+                Singleton<SoundManager>.Instance.PlayAudio("Audio_btn");
+            }
+        });
+    }
+
+    public void Init(int _number, LevelShapeCount lsc)
+    {
+        number = _number;
+        levelShapeCount = lsc;
+
+        if (curText == null)
+        {
+            text1.rectTransform.localPosition = new Vector3(0, 0);
+            text2.rectTransform.localPosition = new Vector3(0, -100);
+            curText = text1;
+            nextText = text2;
+            curText.text = number.ToString();
+        }
+        else
+        {
+            nextText.text = number.ToString();
+            curText.rectTransform.DOLocalMove(new Vector3(0, 100), 0.3f);
+            nextText.rectTransform.DOLocalMove(new Vector3(0, 0), 0.3f).onComplete = delegate
+            {
+                Text tmpText = curText;
+                curText = nextText;
+                nextText = tmpText;
+                nextText.rectTransform.localPosition = new Vector3(0, -100);
+            };
+        }
+    }
+}
