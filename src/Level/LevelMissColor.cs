@@ -117,7 +117,7 @@ public class LevelMissColor : LevelBase
     {
         if (null == colorButtons || colorButtons.Length < 1)
         {
-            colorButtons = GetComponentsInChildren<LevelMissColorButton>();
+            colorButtons = GetComponentsInChildren<LevelMissColorButton>(true);
         }
     }
 

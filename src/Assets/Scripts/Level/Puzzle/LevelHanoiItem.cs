@@ -57,7 +57,7 @@ public class LevelHanoiItem : MonoBehaviour
     {
         if (imageDic.Count < 1)
         {
-            Image[] imageArray = GetComponentsInChildren<Image>();
+            Image[] imageArray = GetComponentsInChildren<Image>(true);
             if (null != imageArray)
             {
                 for (int i = 0; i < imageArray.Length; i++)
