@@ -14,7 +14,6 @@ public class Act
     public void BeginPlay()
     {
         vp_Timer.In(m_delayTime, Play, m_timer);
-        Play();
     }
 
     /// <summary>

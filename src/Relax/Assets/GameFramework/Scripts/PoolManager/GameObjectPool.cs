@@ -73,7 +73,7 @@ public class GameObjectPool
         {
             return;
         }
-        if (m_GameObjectList.Count > Size)
+        if (m_GameObjectList.Count >= Size)
         {
             Object.Destroy(gameObject);
             return;
