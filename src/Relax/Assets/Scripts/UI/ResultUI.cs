@@ -83,7 +83,7 @@ public class ResultUI : BasePanelUI
             Singleton<UmengSDK>.Instance.FailLevel(curLevel.ToString());
         }
 
-        skipBtn.gameObject.SetActive(star < 1);
+        skipBtn.gameObject.SetActive(star < 1 && curLevel + 1 < UConst.Level_Count);
 
         if (Singleton<Main>.Instance.channelType == EChannelType.Admob
             || Singleton<Main>.Instance.channelType == EChannelType.GooglePlay
