@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -281,15 +281,23 @@ public class FlowTests : GameTest
         PlayerPrefs.Save();
         try
         {
-            typeof(PlayerPrefs).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Scene.Load();
-            Engine.Run(0.2f);
-            Assert.Equal(1, Levels.GetLevelStar(0));
-            Assert.True(Levels.IsLevelOpen(1));
-            Assert.Equal(16, Levels.GetHightScore(LevelType.LevelBiggerNumber, GameMode.Easy));
-            Assert.Equal(16, Levels.GetLevelScore(LevelType.LevelBiggerNumber, GameMode.Easy).levelScoreDataSocre.Single().score);
-            Click(UI.mainUI.playBtn);
-            Assert.Equal("1/120", UI.levelUI.totalStarText.text);
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", "Host.dll");
+            start.WorkingDirectory = AppContext.BaseDirectory;
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            string screen;
+            using (Process host = Process.Start(start))
+            {
+                host.StandardInput.Write("click StatisticsBtn\nshow\nclick BackBtn\nclick PlayBtn\nshow\nquit\n");
+                host.StandardInput.Close();
+                screen = host.StandardOutput.ReadToEnd();
+                host.WaitForExit();
+            }
+            Assert.Contains("HighScore  \"HightScore:16\"", screen);
+            Assert.Contains("Score1/Score  \"16\"", screen);
+            Assert.Contains("TotalStar/Text  \"1/120\"", screen);
+            Assert.DoesNotContain("Level2/Lock", screen);
+            Assert.Contains("Level3/Lock", screen);
         }
         finally
         {
