@@ -128,6 +128,14 @@ public static class Program
         {
             return null;
         }
+        for (Transform p = t.parent; p != null; p = p.parent)
+        {
+            RectTransform area = (RectTransform)p;
+            if (p.GetComponent<RectMask2D>() != null && (Math.Abs(t.position.x - p.position.x) * 2 >= area.sizeDelta.x || Math.Abs(t.position.y - p.position.y) * 2 >= area.sizeDelta.y))
+            {
+                return null;
+            }
+        }
         if (text != null && text.enabled && text.text.Length > 0 && text.color.a > 0)
         {
             parts.Add("\"" + text.text.Replace("\n", " ") + "\"");

@@ -108,10 +108,11 @@ public static class Scene
     }
 
     /// <summary>
-    /// The two texts that items roll between: the shown one at 0, the next one below.
+    /// The two texts that items roll between: the shown one at 0, the next one below, clipped by the item.
     /// </summary>
     static void Flip(Transform parent, out Text text1, out Text text2)
     {
+        parent.gameObject.AddComponent<RectMask2D>();
         text1 = Label(parent, "Text1", 0, 0);
         text2 = Label(parent, "Text2", 0, -100);
     }
@@ -520,6 +521,7 @@ public static class Scene
             toilet.tsfNode[i] = (RectTransform)Node(toilet.transform, "Slot" + (i + 1), -300 + i * 200, 200 + i * 50).transform;
             toilet.imageItems[i] = Picture(toilet.tsfNode[i], "Person");
         }
+        Label(toilet.transform, "Front", -300, 30, "Front of the queue");
         toilet.manBtn = Btn(toilet.transform, "ManBtn", -250, -400, 300, 200);
         toilet.womenBtn = Btn(toilet.transform, "WomenBtn", 250, -400, 300, 200);
 
@@ -597,7 +599,7 @@ public static class Scene
         RectTransform group = (RectTransform)Node(parent, name, 0, 200, 600, 600).transform;
         for (int i = 0; i < 3; i++)
         {
-            Picture(group, "Arrow" + (i + 1), (i - 1) * 120, 0, 100, 100).sprite = Art("Arrow");
+            Picture(group, "Arrow" + (i + 1), (i - 1) * 120, 0, 100, 100).sprite = Art("ArrowUp");
         }
         return group;
     }

@@ -96,6 +96,13 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
+    /// Clips its children to its rect: the host's screen leaves out what lies outside.
+    /// </summary>
+    public class RectMask2D : UIBehaviour
+    {
+    }
+
+    /// <summary>
     /// Only holds its values.
     /// </summary>
     public class CanvasScaler : UIBehaviour
