@@ -96,7 +96,14 @@ public static class Program
             }
             return;
         }
-        Engine.Click(matches[0]);
+        try
+        {
+            Engine.Click(matches[0]);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("[Exception] " + e);
+        }
         Engine.Step();
     }
 
