@@ -15,15 +15,15 @@ namespace DG.Tweening
                 delegate (float t) { target.localPosition = Snap(Vector3.Lerp(start, endValue, t), snapping); });
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             Vector3 start = Vector3.zero;
             return new Tweener(target, duration,
                 delegate () { start = target.position; },
-                delegate (float t) { target.position = Snap(Vector3.Lerp(start, endValue, t), snapping); });
+                delegate (float t) { target.position = Vector3.Lerp(start, endValue, t); });
         }
 
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
             float start = 0f;
             return new Tweener(target, duration,
@@ -32,10 +32,6 @@ namespace DG.Tweening
                 {
                     Vector3 position = target.localPosition;
                     position.x = start + (endValue - start) * t;
-                    if (snapping)
-                    {
-                        position.x = (float)System.Math.Round(position.x);
-                    }
                     target.localPosition = position;
                 });
         }
@@ -54,28 +50,12 @@ namespace DG.Tweening
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 start = Vector3.zero;
-            Vector3 turn = Vector3.zero;
-            return new Tweener(target, duration,
-                delegate ()
-                {
-                    start = target.eulerAngles;
-                    turn = ShortestTurn(start, endValue);
-                },
-                delegate (float t) { target.eulerAngles = RotationAt(start, turn, endValue, t); });
+            return Rotate(target, endValue, duration, () => target.eulerAngles, value => target.eulerAngles = value);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 start = Vector3.zero;
-            Vector3 turn = Vector3.zero;
-            return new Tweener(target, duration,
-                delegate ()
-                {
-                    start = target.localEulerAngles;
-                    turn = ShortestTurn(start, endValue);
-                },
-                delegate (float t) { target.localEulerAngles = RotationAt(start, turn, endValue, t); });
+            return Rotate(target, endValue, duration, () => target.localEulerAngles, value => target.localEulerAngles = value);
         }
 
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration)
@@ -107,11 +87,19 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// The turn on each axis from start to end the short way round (within half a circle).
+        /// Turns the angles the short way round on each axis (within half a circle) and lands on the end value.
         /// </summary>
-        private static Vector3 ShortestTurn(Vector3 start, Vector3 end)
+        private static Tweener Rotate(Transform target, Vector3 endValue, float duration, System.Func<Vector3> get, System.Action<Vector3> set)
         {
-            return new Vector3(ShortestTurn(start.x, end.x), ShortestTurn(start.y, end.y), ShortestTurn(start.z, end.z));
+            Vector3 start = Vector3.zero;
+            Vector3 turn = Vector3.zero;
+            return new Tweener(target, duration,
+                delegate ()
+                {
+                    start = get();
+                    turn = new Vector3(ShortestTurn(start.x, endValue.x), ShortestTurn(start.y, endValue.y), ShortestTurn(start.z, endValue.z));
+                },
+                delegate (float t) { set(t >= 1f ? endValue : start + turn * t); });
         }
 
         private static float ShortestTurn(float from, float to)
@@ -126,15 +114,6 @@ namespace DG.Tweening
                 turn += 360f;
             }
             return turn;
-        }
-
-        private static Vector3 RotationAt(Vector3 start, Vector3 turn, Vector3 end, float t)
-        {
-            if (t >= 1f)
-            {
-                return end;
-            }
-            return new Vector3(start.x + turn.x * t, start.y + turn.y * t, start.z + turn.z * t);
         }
     }
 }
