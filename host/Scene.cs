@@ -376,10 +376,11 @@ public static class Scene
         }
 
         LevelSmallToLarge small = lm.levelSmallToLarge = Level<LevelSmallToLarge>(levels, LevelType.LevelSmallToLarge);
-        small.grid = Add<GridLayoutGroup>(small.transform, "Grid");
+        small.grid = Add<GridLayoutGroup>(small.transform, "Grid", 0, 0, 1000, 800);
+        small.grid.cellSize = new Vector2(200, 200);
         for (int i = 0; i < 20; i++)
         {
-            LevelSmallToLargeItem item = Item<LevelSmallToLargeItem>(small.grid.transform, "Item" + (i + 1), GridX(i, 5, 200), GridY(i, 5, 200));
+            LevelSmallToLargeItem item = Item<LevelSmallToLargeItem>(small.grid.transform, "Item" + (i + 1), 0, 0);
             item.itemButton = item.GetComponent<Button>();
             Flip(item.transform, out item.text1, out item.text2);
         }
@@ -387,10 +388,11 @@ public static class Scene
         LevelOddColor oddColor = lm.levelOddColor = Level<LevelOddColor>(levels, LevelType.LevelOddColor);
         oddColor.colorPalette = Palette(8);
         oddColor.difficultyModifier = 40f;
-        oddColor.grid = Add<GridLayoutGroup>(oddColor.transform, "Grid");
+        oddColor.grid = Add<GridLayoutGroup>(oddColor.transform, "Grid", 0, 0, 1000, 800);
+        oddColor.grid.cellSize = new Vector2(200, 200);
         for (int i = 0; i < 20; i++)
         {
-            LevelOddColorItem item = Item<LevelOddColorItem>(oddColor.grid.transform, "Item" + (i + 1), GridX(i, 5, 200), GridY(i, 5, 200));
+            LevelOddColorItem item = Item<LevelOddColorItem>(oddColor.grid.transform, "Item" + (i + 1), 0, 0);
             item.itemButton = item.GetComponent<Button>();
             item.colorImage = item.GetComponent<Image>();
         }
@@ -549,10 +551,11 @@ public static class Scene
 
         LevelSum2 sum2 = lm.levelSum2 = Level<LevelSum2>(levels, LevelType.LevelSum2);
         sum2.hightLightColor = Color.yellow;
-        sum2.grid = Add<GridLayoutGroup>(sum2.transform, "Grid");
+        sum2.grid = Add<GridLayoutGroup>(sum2.transform, "Grid", 0, 0, 900, 1080);
+        sum2.grid.cellSize = new Vector2(180, 180);
         for (int i = 0; i < 25; i++)
         {
-            LevelSum2Item item = Add<LevelSum2Item>(sum2.grid.transform, "Item" + (i + 1), GridX(i, 5, 180), GridY(i, 5, 180) + 150, 160, 160);
+            LevelSum2Item item = Add<LevelSum2Item>(sum2.grid.transform, "Item" + (i + 1), 0, 0, 160, 160);
             item.colorImage = item.gameObject.AddComponent<Image>();
             Flip(item.transform, out item.text1, out item.text2);
         }
@@ -566,10 +569,11 @@ public static class Scene
 
         LevelOddEmoji emoji = lm.levelOddEmoji = Level<LevelOddEmoji>(levels, LevelType.LevelOddEmoji);
         emoji.allSprite = Arts("Emoji", 6);
-        emoji.grid = Add<GridLayoutGroup>(emoji.transform, "Grid");
+        emoji.grid = Add<GridLayoutGroup>(emoji.transform, "Grid", 0, 0, 900, 780);
+        emoji.grid.cellSize = new Vector2(180, 180);
         for (int i = 0; i < 25; i++)
         {
-            LevelOddEmojiItem item = Item<LevelOddEmojiItem>(emoji.grid.transform, "Item" + (i + 1), GridX(i, 5, 180), GridY(i, 5, 180), 160, 160);
+            LevelOddEmojiItem item = Item<LevelOddEmojiItem>(emoji.grid.transform, "Item" + (i + 1), 0, 0, 160, 160);
             item.btn = item.GetComponent<Button>();
             item.emojiImage = item.GetComponent<Image>();
         }

@@ -286,10 +286,27 @@ namespace UnityEngine
 
         /// <summary>
         /// End of frame: a HorizontalLayoutGroup puts its active children side by side by width, centred;
+        /// a GridLayoutGroup with a constraintCount puts its active children in rows of that many cells,
+        /// one cellSize apart, centred and going down from its top;
         /// a RectTransform anchored at x 0 or 1 sits on its parent's left or right edge plus anchoredPosition.
         /// </summary>
         static void Layout()
         {
+            foreach (GameObject go in objects)
+            {
+                GridLayoutGroup grid = go.GetComponent<GridLayoutGroup>();
+                if (grid == null || grid.constraintCount <= 0 || !grid.enabled || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                List<Transform> cells = go.transform.children.Where(t => t.gameObject.activeSelf).ToList();
+                int columns = Math.Min(grid.constraintCount, cells.Count);
+                float top = ((RectTransform)go.transform).sizeDelta.y / 2;
+                for (int i = 0; i < cells.Count; i++)
+                {
+                    cells[i].localPosition = new Vector3((i % columns - (columns - 1) / 2f) * grid.cellSize.x, top - (i / columns + 0.5f) * grid.cellSize.y, cells[i].localPosition.z);
+                }
+            }
             foreach (GameObject go in objects)
             {
                 HorizontalLayoutGroup group = go.GetComponent<HorizontalLayoutGroup>();

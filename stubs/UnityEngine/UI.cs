@@ -87,7 +87,7 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Only holds its values.
+    /// With a constraintCount, lays its active children out in rows of that many cells at the end of each frame (see Engine).
     /// </summary>
     public class GridLayoutGroup : LayoutGroup
     {
