@@ -83,18 +83,24 @@ public class MorePuzzleTests : GameTest
         Play<LevelHand>(10, h => Click(HandAnswer(h)), h => Click(new[] { h.btn1, h.btn2, h.btn3 }.First(b => b != HandAnswer(h))));
     }
 
+    /// <summary>
+    /// Normal asks to win, lose or draw; Easy, also after Normal was played, only to win or lose.
+    /// </summary>
     [Fact]
-    public void HandNormalAsksToWinLoseAndDraw()
+    public void HandAsksByMode()
     {
-        LevelHand hand = StartLevel<LevelHand>(30);
-        HashSet<string> asked = new HashSet<string>();
-        for (int round = 1; round <= 20; round++)
+        foreach (int id in new[] { 30, 10 })
         {
-            asked.Add(hand.targetText.text);
-            Click(HandAnswer(hand));
-            Assert.Equal(round, hand.score);
+            LevelHand hand = StartLevel<LevelHand>(id);
+            HashSet<string> asked = new HashSet<string>();
+            for (int round = 1; round <= 20; round++)
+            {
+                asked.Add(hand.targetText.text);
+                Click(HandAnswer(hand));
+                Assert.Equal(round, hand.score);
+            }
+            Assert.Equal(id == 30 ? new[] { "Draw with it", "Lose against it", "Win against it" } : new[] { "Lose against it", "Win against it" }, asked.OrderBy(s => s));
         }
-        Assert.Equal(new[] { "Draw with it", "Lose against it", "Win against it" }, asked.OrderBy(s => s));
     }
 
     [Fact]

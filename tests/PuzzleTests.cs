@@ -124,6 +124,13 @@ public class PuzzleTests : GameTest
         LevelHanoiItem right = Assert.Single(level.topItems, t => Discs(t) == Discs(level.sideItem));
         Right(level, right.itemBtn, () => Discs(level.sideItem));
         Wrong(level, level.topItems.First(t => Discs(t) != Discs(level.sideItem)).itemBtn);
+        level = StartLevel<LevelHanoi>(3);
+        for (int round = 0; round < 20; round++)
+        {
+            Assert.InRange(Discs(level.sideItem).Split("Ring").Length - 1, 3, 4);
+            Click(level.topItems.Single(t => Discs(t) == Discs(level.sideItem)).itemBtn);
+            Engine.Run(0.5f);
+        }
     }
 
     [Fact]

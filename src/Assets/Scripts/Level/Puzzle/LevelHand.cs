@@ -51,7 +51,7 @@ public class LevelHand : LevelBase
         base.InitLevel(_gameMode);
         switch (gameMode)
         {
-            case GameMode.Beginner:
+            case GameMode.Easy:
                 break;
             case GameMode.Normal:
                 break;
@@ -75,7 +75,7 @@ public class LevelHand : LevelBase
     {
         switch (gameMode)
         {
-            case GameMode.Beginner:
+            case GameMode.Easy:
                 rightType = UnityEngine.Random.Range(1, 3);
                 break;
 

@@ -16,7 +16,7 @@ public class LevelHanoi : LevelBase
         base.InitLevel(_gameMode);
         switch (gameMode)
         {
-            case GameMode.Beginner:
+            case GameMode.Easy:
                 maxCount = 5;
                 break;
             case GameMode.Normal:
