@@ -305,26 +305,8 @@ public class FlowTests : GameTest
         }
     }
 
-    [Fact]
-    public void InterstitialShowsAtTheFourthGameOverBeforeTheResult()
-    {
-        Assert.Contains("[Admob] interstitial loaded", Printed(() => StartShort<LevelBiggerNumber>(0)));
-        TimeUp();
-        Click(UI.resultUI.replayBtn);
-        TimeUp();
-        Click(UI.resultUI.replayBtn);
-        string printed = Printed(() =>
-        {
-            TimeUp();
-            Click(UI.resultUI.skipBtn);
-            TimeUp();
-        });
-        Assert.Single(printed.Split('\n'), line => line == "[Admob] interstitial shown");
-        Assert.True(printed.IndexOf("[Admob] interstitial shown") < printed.LastIndexOf("[Sound] lose"));
-    }
-
     /// <summary>
-    /// For each game over on that level: + when an interstitial showed, - when not.
+    /// For each game over on that level: + when an interstitial showed before the result, - when none showed.
     /// </summary>
     static string Interstitials(int id, int games)
     {
@@ -332,7 +314,9 @@ public class FlowTests : GameTest
         for (int i = 0; i < games; i++)
         {
             StartShort<LevelBase>(id);
-            shown += Printed(TimeUp).Contains("[Admob] interstitial shown") ? "+" : "-";
+            string printed = Printed(TimeUp);
+            int ad = printed.IndexOf("[Admob] interstitial shown");
+            shown += ad < 0 ? "-" : ad < printed.IndexOf("[Sound] lose") ? "+" : "after the result";
         }
         return shown;
     }

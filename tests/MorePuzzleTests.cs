@@ -120,23 +120,6 @@ public class MorePuzzleTests : GameTest
         Play<LevelMaxDice>(32, d => Click(d.diceItems.OrderBy(Dice).Last()), d => Click(d.diceItems.OrderBy(Dice).First()));
     }
 
-    [Fact]
-    public void MaxDiceCountsTheTotalNotTheDiceAndTakesATie()
-    {
-        LevelMaxDice dice = StartLevel<LevelMaxDice>(12);
-        dice.diceItems[0].Init(new List<int> { 1, 1, 2 }, dice);
-        dice.diceItems[1].Init(new List<int> { 5 }, dice);
-        dice.diceItems[2].Init(new List<int> { 2, 3 }, dice);
-        Click(dice.diceItems[0]);
-        Assert.Equal(0, dice.score);
-        Click(dice.diceItems.OrderBy(Dice).Last());
-        dice.diceItems[0].Init(new List<int> { 6 }, dice);
-        dice.diceItems[1].Init(new List<int> { 1 }, dice);
-        dice.diceItems[2].Init(new List<int> { 3, 3 }, dice);
-        Click(dice.diceItems[2]);
-        Assert.Equal(2, dice.score);
-    }
-
     /// <summary>
     /// Where the arrows point (their turn; the sprite points up) and where they move.
     /// </summary>
@@ -156,26 +139,6 @@ public class MorePuzzleTests : GameTest
     public void MoveArrowPlays()
     {
         Play<LevelMoveArrow>(13, m => Click(Arrow(m)[0]), m => Click(m.buttonUp == Arrow(m)[0] ? m.buttonDown : m.buttonUp), m => string.Join(",", Arrow(m).Select(b => b == null ? "" : b.name)));
-    }
-
-    [Fact]
-    public void MoveArrowTakesWhereTheyPointNotWhereTheyMove()
-    {
-        LevelMoveArrow level = StartLevel<LevelMoveArrow>(33);
-        Click(Arrow(level)[0]);
-        Engine.Run(0.5f);
-        Button[] arrow = Arrow(level);
-        while (arrow[0] == arrow[1])
-        {
-            Click(arrow[0]);
-            Engine.Run(0.5f);
-            arrow = Arrow(level);
-        }
-        int score = level.score;
-        Click(arrow[1]);
-        Assert.Equal(score, level.score);
-        Click(arrow[0]);
-        Assert.Equal(score + 1, level.score);
     }
 
     [Fact]

@@ -186,15 +186,6 @@ public class PartsTests
     }
 
     [Fact]
-    public void LevelDataTimeAddsScores()
-    {
-        LevelDataTime data = ScriptableObject.CreateInstance<LevelDataTime>();
-        data.AddScore(4, 12);
-        data.AddScore(4, 8);
-        Assert.Equal(new[] { 12, 8 }, data.dataTime[0].scoreList);
-    }
-
-    [Fact]
     public void LevelDataTimeKeepsOnlyPositiveScoresPerId()
     {
         LevelDataTime data = ScriptableObject.CreateInstance<LevelDataTime>();

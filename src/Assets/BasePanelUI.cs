@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the UI panels: Init and BtnEvent once at start, Show and Hide turn uiRoot on and off
+/// 界面面板基类
 /// </summary>
 public class BasePanelUI : MonoBehaviour
 {

@@ -12,7 +12,7 @@ namespace DG.Tweening
             Vector3 start = Vector3.zero;
             return new Tweener(target, duration,
                 delegate () { start = target.localPosition; },
-                delegate (float t) { target.localPosition = Snap(Vector3.Lerp(start, endValue, t), snapping); });
+                delegate (float t) { target.localPosition = Vector3.Lerp(start, endValue, t); });
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
@@ -75,15 +75,6 @@ namespace DG.Tweening
             return new Tweener(target, duration,
                 delegate () { start = target.color; },
                 delegate (float t) { target.color = Color.Lerp(start, endValue, t); });
-        }
-
-        private static Vector3 Snap(Vector3 value, bool snapping)
-        {
-            if (!snapping)
-            {
-                return value;
-            }
-            return new Vector3((float)System.Math.Round(value.x), (float)System.Math.Round(value.y), (float)System.Math.Round(value.z));
         }
 
         /// <summary>

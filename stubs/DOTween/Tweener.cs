@@ -64,9 +64,12 @@ namespace DG.Tweening
             return this;
         }
 
+        /// <summary>
+        /// -1 loops for ever.
+        /// </summary>
         public Tweener SetLoops(int loops)
         {
-            this.loops = loops < 0 ? -1 : Math.Max(loops, 1);
+            this.loops = loops;
             return this;
         }
 
@@ -108,7 +111,7 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Goes back to the start value and plays again from the beginning.
+        /// Goes back to the start value and plays again from the beginning, after its delay.
         /// </summary>
         public void Restart(bool includeDelay = true, float changeDelayTo = -1)
         {
@@ -116,16 +119,7 @@ namespace DG.Tweening
             {
                 return;
             }
-            if (target == null)
-            {
-                killed = true;
-                return;
-            }
-            if (changeDelayTo >= 0f)
-            {
-                delay = changeDelayTo;
-            }
-            delayLeft = includeDelay ? delay : 0f;
+            delayLeft = delay;
             loopTime = 0f;
             completedLoops = 0;
             paused = false;
@@ -141,29 +135,10 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Stops the tween; with complete, first jumps to the end and calls onComplete.
+        /// Stops the tween where it is.
         /// </summary>
         public void Kill(bool complete = false)
         {
-            if (killed || this.complete)
-            {
-                return;
-            }
-            if (complete && target != null)
-            {
-                if (!started)
-                {
-                    captureStart();
-                    started = true;
-                }
-                apply(Evaluate(EndFraction()));
-                killed = true;
-                if (onComplete != null)
-                {
-                    onComplete();
-                }
-                return;
-            }
             killed = true;
         }
 
@@ -198,23 +173,13 @@ namespace DG.Tweening
                 started = true;
             }
 
-            if (duration <= 0f)
-            {
-                apply(Evaluate(EndFraction()));
-                if (loops >= 0)
-                {
-                    Finish();
-                }
-                return;
-            }
-
             loopTime += deltaTime;
             // a little leeway, so that float frame steps adding up to the duration end it
             while (loopTime >= duration - 0.0001f)
             {
                 if (loops >= 0 && completedLoops + 1 >= loops)
                 {
-                    apply(Evaluate(EndFraction()));
+                    apply(1f);
                     Finish();
                     return;
                 }
@@ -237,18 +202,6 @@ namespace DG.Tweening
             {
                 onComplete();
             }
-        }
-
-        /// <summary>
-        /// Where the value rests after the last loop: back at the start after an even number of yoyos.
-        /// </summary>
-        private float EndFraction()
-        {
-            if (loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0)
-            {
-                return 0f;
-            }
-            return 1f;
         }
 
         private float Evaluate(float t)

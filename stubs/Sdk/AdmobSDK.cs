@@ -13,8 +13,6 @@ namespace admob
 
 public enum EAdmobType
 {
-    Banner,
-    Interstitial,
     RewardBasedVideo
 }
 

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -288,7 +287,7 @@ namespace UnityEngine
         /// End of frame: a HorizontalLayoutGroup puts its active children side by side by width, centred;
         /// a GridLayoutGroup with a constraintCount puts its active children in rows of that many cells,
         /// one cellSize apart, centred and going down from its top;
-        /// a RectTransform anchored at x 0 or 1 sits on its parent's left or right edge plus anchoredPosition.
+        /// a RectTransform anchored at x 0 or 1 sits on its parent's left or right edge.
         /// </summary>
         static void Layout()
         {
@@ -315,11 +314,11 @@ namespace UnityEngine
                     continue;
                 }
                 List<RectTransform> items = go.transform.children.Where(t => t.gameObject.activeSelf).Cast<RectTransform>().ToList();
-                float x = -(items.Sum(t => t.sizeDelta.x) + group.spacing * Math.Max(0, items.Count - 1)) / 2;
+                float x = -items.Sum(t => t.sizeDelta.x) / 2;
                 foreach (RectTransform item in items)
                 {
                     item.localPosition = new Vector3(x + item.sizeDelta.x / 2, item.localPosition.y, item.localPosition.z);
-                    x += item.sizeDelta.x + group.spacing;
+                    x += item.sizeDelta.x;
                 }
             }
             foreach (GameObject go in objects)
@@ -328,7 +327,7 @@ namespace UnityEngine
                 RectTransform parent = rt.parent as RectTransform;
                 if (parent != null && rt.anchorMin.x == rt.anchorMax.x && (rt.anchorMin.x == 0 || rt.anchorMin.x == 1))
                 {
-                    rt.localPosition = new Vector3((rt.anchorMin.x - 0.5f) * parent.sizeDelta.x + rt.anchoredPosition.x, rt.localPosition.y, rt.localPosition.z);
+                    rt.localPosition = new Vector3((rt.anchorMin.x - 0.5f) * parent.sizeDelta.x, rt.localPosition.y, rt.localPosition.z);
                 }
             }
         }
@@ -338,20 +337,14 @@ namespace UnityEngine
         /// </summary>
         internal static Object Clone(Object original)
         {
-            Component component = original as Component;
-            GameObject source = component != null ? component.gameObject : original as GameObject;
-            if (source == null)
-            {
-                return original.ShallowCopy();
-            }
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            GameObject copy = CloneTree(source, null, map);
+            GameObject copy = CloneTree((GameObject)original, null, map);
             foreach (Component c in map.Values.OfType<Component>())
             {
                 Remap(c, map);
             }
             AwakeTree(copy);
-            return map[original];
+            return copy;
         }
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -398,23 +391,6 @@ namespace UnityEngine
                     if (value is Object && map.TryGetValue((Object)value, out mapped))
                     {
                         field.SetValue(c, mapped);
-                    }
-                    else if (value is Object[])
-                    {
-                        Array array = (Array)((Array)value).Clone();
-                        for (int i = 0; i < array.Length; i++)
-                        {
-                            Object item = (Object)array.GetValue(i);
-                            if ((object)item != null && map.TryGetValue(item, out mapped))
-                            {
-                                array.SetValue(mapped, i);
-                            }
-                        }
-                        field.SetValue(c, array);
-                    }
-                    else if (value is UnityEventBase)
-                    {
-                        field.SetValue(c, Activator.CreateInstance(value.GetType()));
                     }
                 }
             }

@@ -244,11 +244,6 @@ namespace UnityEngine
             set { localEulerAngles = m_parent == null ? value : value - m_parent.eulerAngles; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public Transform GetChild(int index)
         {
             return children[index];
@@ -295,7 +290,6 @@ namespace UnityEngine
         public Vector2 sizeDelta { get; set; }
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get; set; }
     }
 
     public class Behaviour : Component

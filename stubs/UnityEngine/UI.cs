@@ -61,7 +61,6 @@ namespace UnityEngine.UI
         public Image image
         {
             get { return targetGraphic as Image ?? GetComponent<Image>(); }
-            set { targetGraphic = value; }
         }
     }
 
@@ -83,7 +82,6 @@ namespace UnityEngine.UI
     /// </summary>
     public class HorizontalLayoutGroup : LayoutGroup
     {
-        public float spacing;
     }
 
     /// <summary>

@@ -7,7 +7,6 @@ namespace uTools
     public enum PlayDirection
     {
         Reverse = -1,
-        Toggle = 0,
         Forward = 1
     }
 
@@ -23,15 +22,10 @@ namespace uTools
         private bool playing;
 
         /// <summary>
-        /// Forward moves towards to, Reverse back towards from, Toggle the other way from the last play;
-        /// each from where the tween is now.
+        /// Forward moves towards to, Reverse back towards from; each from where the tween is now.
         /// </summary>
         public void Play(PlayDirection dir)
         {
-            if (dir == PlayDirection.Toggle)
-            {
-                dir = direction == PlayDirection.Forward ? PlayDirection.Reverse : PlayDirection.Forward;
-            }
             direction = dir;
             playing = true;
             enabled = true;

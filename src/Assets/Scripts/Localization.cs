@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Game text by key, from Resources/Localization (one key=value a line)
+/// 多语言文本
 /// </summary>
 public class Localization : Singleton<Localization>
 {

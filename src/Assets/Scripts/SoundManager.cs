@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds, by clip name, while sound is on
+/// 声音管理
 /// </summary>
 public class SoundManager : Singleton<SoundManager>
 {

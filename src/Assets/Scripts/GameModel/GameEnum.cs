@@ -1,5 +1,5 @@
 /// <summary>
-/// Difficulty of a level
+/// 游戏模式
 /// </summary>
 public enum GameMode
 {
@@ -11,7 +11,7 @@ public enum GameMode
 }
 
 /// <summary>
-/// The puzzle a level plays
+/// 关卡类型
 /// </summary>
 public enum LevelType
 {
@@ -38,7 +38,7 @@ public enum LevelType
 }
 
 /// <summary>
-/// The panel being shown
+/// 游戏状态
 /// </summary>
 public enum GameState
 {

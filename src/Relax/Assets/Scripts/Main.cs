@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Where the game is published
+/// 发布渠道
 /// </summary>
 public enum EChannelType
 {
@@ -14,7 +14,7 @@ public enum EChannelType
 }
 
 /// <summary>
-/// The app's root object: channel, version and promoted games
+/// 游戏入口：渠道、版本、推荐游戏
 /// </summary>
 public class Main : Singleton<Main>
 {
@@ -24,7 +24,7 @@ public class Main : Singleton<Main>
     public List<HKeyGameData> hkeyGameDatas = new List<HKeyGameData>();
 
     /// <summary>
-    /// Opens the game's page in the store app, or on the web
+    /// 打开本游戏的商店页面
     /// </summary>
     public void OpenCurGameOnMarket(bool isWeb)
     {

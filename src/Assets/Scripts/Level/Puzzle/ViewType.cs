@@ -1,5 +1,5 @@
 /// <summary>
-/// Which way a Hanoi tower is seen from
+/// 视图类型：俯视、侧视
 /// </summary>
 public enum ViewType
 {

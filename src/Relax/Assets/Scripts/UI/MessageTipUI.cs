@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A short message that hides itself after a while
+/// 消息提示，显示一段时间后隐藏
 /// </summary>
 public class MessageTipUI : BasePanelUI
 {

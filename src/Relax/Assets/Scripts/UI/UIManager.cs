@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Finds the panels under it by name
+/// 按名字获取面板
 /// </summary>
 public class UIManager : Singleton<UIManager>
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// MonoBehaviour singleton: the one in the scene, or a new GameObject holding it
+/// 单例基类
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
