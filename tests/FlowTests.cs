@@ -183,7 +183,17 @@ public class FlowTests : GameTest
         Answer(level, 1, false);
         Assert.Equal(57f, Levels.curLevelTime, 1);
         Assert.Equal("-2Sec", UI.hudText.reduceSecText.text);
-        Engine.Run(57.5f);
+        Engine.FrameStep = 1f / 60f;
+        try
+        {
+            Engine.Run(7f);
+        }
+        finally
+        {
+            Engine.FrameStep = 0.01f;
+        }
+        Assert.Equal(50f, Levels.curLevelTime, 1);
+        Engine.Run(50.5f);
         Assert.True(UI.playUI.timeUpRoot.activeSelf);
         Assert.Equal("0", UI.timeAndProgress.timeText.text);
         Assert.False(UI.resultUI.uiRoot.activeSelf);

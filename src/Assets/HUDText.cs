@@ -15,6 +15,8 @@ public class HUDText : MonoBehaviour
         reduceSecRoot.position = pos;
         reduceSecText.text = string.Format("-{0}Sec", sec);
         reduceSecText.color = reduceSecStartColor;
+        reduceSecText.rectTransform.DOKill();
+        reduceSecText.DOKill();
         reduceSecText.rectTransform.localPosition = Vector3.zero;
         reduceSecText.rectTransform.DOLocalMove(new Vector3(0, 60), 0.5f).onComplete = delegate ()
         {

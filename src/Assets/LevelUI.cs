@@ -77,7 +77,7 @@ public class LevelUI : BasePanelUI
 
     public override void Hide()
     {
-        totalStarTsf.DOMove(totalStarStartPos, 0.3f);
+        totalStarTsf.DOLocalMove(totalStarStartPos, 0.3f);
         base.Hide();
     }
 

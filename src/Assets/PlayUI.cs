@@ -34,7 +34,7 @@ public class PlayUI : BasePanelUI
     public void HideTimeUp()
     {
         timeUpBg.localScale = Vector3.one;
-        timeUpBg.DOScale(1, 0.3f).onComplete = delegate ()
+        timeUpBg.DOScale(0, 0.3f).onComplete = delegate ()
         {
             timeUpRoot.SetActive(false);
         };

@@ -78,6 +78,14 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Kills the tweens of this Transform or Graphic; complete sends them to their end first.
+        /// </summary>
+        public static void DOKill(this Component target, bool complete = false)
+        {
+            TweenRunner.Kill(target, complete);
+        }
+
+        /// <summary>
         /// Turns the angles the short way round on each axis (within half a circle) and lands on the end value.
         /// </summary>
         private static Tweener Rotate(Transform target, Vector3 endValue, float duration, System.Func<Vector3> get, System.Action<Vector3> set)

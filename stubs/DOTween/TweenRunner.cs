@@ -32,6 +32,17 @@ namespace DG.Tweening
             }
         }
 
+        /// <summary>
+        /// Kills the live tweens of the target.
+        /// </summary>
+        internal static void Kill(Object target, bool complete)
+        {
+            foreach (Tweener tween in tweens.FindAll(delegate (Tweener tween) { return tween.IsAlive && tween.target == target; }))
+            {
+                tween.Kill(complete);
+            }
+        }
+
         private void Update()
         {
             if (runner != this)

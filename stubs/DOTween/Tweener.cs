@@ -26,7 +26,7 @@ namespace DG.Tweening
         /// </summary>
         public TweenCallback onComplete;
 
-        private readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         private readonly Action captureStart;
         private readonly Action<float> apply;
         private readonly float duration;
@@ -135,10 +135,15 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Stops the tween where it is.
+        /// Stops the tween where it is; complete first sends it to its end and calls its onComplete.
         /// </summary>
         public void Kill(bool complete = false)
         {
+            if (complete && IsAlive)
+            {
+                apply(1f);
+                Finish();
+            }
             killed = true;
         }
 

@@ -12,7 +12,10 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameStep = 0.01f;
+        /// <summary>
+        /// The time of a frame; a test may run the frames at another rate.
+        /// </summary>
+        public static float FrameStep = 0.01f;
 
         internal static double time;
         internal static List<GameObject> objects = new List<GameObject>();

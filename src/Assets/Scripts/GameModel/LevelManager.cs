@@ -7,6 +7,7 @@ public class LevelManager : Singleton<LevelManager> {
     public int maxOpenLevel;
     public int curLevel;
     public float curLevelTime;
+    private float lastTickTime;
     public bool isPlaying;
     public Dictionary<string, LevelScore> levelScoreDic = new Dictionary<string, LevelScore>();
     public Dictionary<string, List<int>> levelStarDataDic = new Dictionary<string, List<int>>();
@@ -366,8 +367,10 @@ public class LevelManager : Singleton<LevelManager> {
 
         if (!isPlaying) {
             isPlaying = true;
+            lastTickTime = Time.time;
         }
-        curLevelTime -= 0.01f;
+        curLevelTime -= Time.time - lastTickTime;
+        lastTickTime = Time.time;
         if(curLevelTime < 0f) {
             curLevelTime = 0f;            
         }
