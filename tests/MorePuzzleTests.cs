@@ -84,14 +84,16 @@ public class MorePuzzleTests : GameTest
     }
 
     /// <summary>
-    /// Normal asks to win, lose or draw; Easy, also after Normal was played, only to win or lose.
+    /// Normal and Hard ask to win, lose or draw; Easy, also after Normal was played, only to win or lose.
     /// </summary>
     [Fact]
     public void HandAsksByMode()
     {
-        foreach (int id in new[] { 30, 10 })
+        foreach (GameMode mode in new[] { GameMode.Normal, GameMode.Easy, GameMode.Hard })
         {
-            LevelHand hand = StartLevel<LevelHand>(id);
+            Levels.StartLevel(10, mode, LevelType.LevelHand);
+            Engine.Run(0.5f);
+            LevelHand hand = Levels.levelHand;
             HashSet<string> asked = new HashSet<string>();
             for (int round = 1; round <= 20; round++)
             {
@@ -99,7 +101,7 @@ public class MorePuzzleTests : GameTest
                 Click(HandAnswer(hand));
                 Assert.Equal(round, hand.score);
             }
-            Assert.Equal(id == 30 ? new[] { "Draw with it", "Lose against it", "Win against it" } : new[] { "Lose against it", "Win against it" }, asked.OrderBy(s => s));
+            Assert.Equal(mode != GameMode.Easy ? new[] { "Draw with it", "Lose against it", "Win against it" } : new[] { "Lose against it", "Win against it" }, asked.OrderBy(s => s));
         }
     }
 
@@ -107,6 +109,12 @@ public class MorePuzzleTests : GameTest
     public void SumPlays()
     {
         Play<LevelSum>(31, s => Click(s.sumItems.First(i => SumOf(Shown(i)) == int.Parse(s.targetText.text))), s => Click(s.sumItems.First(i => SumOf(Shown(i)) != int.Parse(s.targetText.text))));
+        // only one item holds the target sum, round after round
+        for (int round = 0; round < 30; round++)
+        {
+            Click(Assert.Single(Levels.levelSum.sumItems, i => SumOf(Shown(i)) == int.Parse(Levels.levelSum.targetText.text)));
+            Engine.Run(0.5f);
+        }
     }
 
     static int Dice(LevelMaxDiceItem group)

@@ -95,7 +95,10 @@ public class PuzzleTests : GameTest
     [Fact]
     public void SunShineTakesATapWhileTheRedLineIsInTheSun()
     {
+        StartLevel<LevelSunShine>(2);
         LevelSunShine level = StartLevel<LevelSunShine>(22);
+        // half of Normal's 1-second way from 253 to -253, also after Easy's 1.5 seconds were played
+        Assert.InRange(level.redLineTsf.localPosition.x, -3f, 3f);
         RunUntil(() => Inside(level));
         Right(level, level.sunshineBtn, () => level.leftLine.position.x + "," + level.rightLine.position.x);
         RunUntil(() => !Inside(level));
@@ -165,6 +168,14 @@ public class PuzzleTests : GameTest
         Image square = biggest();
         Right(level, level.colorButtons.Single(b => b.image.color == square.color), () => (square == null).ToString());
         Wrong(level, level.colorButtons.First(b => b.image.color != biggest().color));
+        // the squares that come in the first seconds start no smaller than Easy's smallest size (seen half a second after they come)
+        Engine.Run(0.5f);
+        for (int second = 0; second < 20; second++)
+        {
+            Engine.Run(1f);
+            Assert.All(level.squarRoot.GetComponentsInChildren<Image>(), s => Assert.True(s.rectTransform.sizeDelta.x >= 50f));
+            Click(level.colorButtons.Single(b => b.image.color == biggest().color));
+        }
     }
 
     [Fact]
@@ -213,6 +224,13 @@ public class PuzzleTests : GameTest
         Func<LevelTextColorItem> right = () => Assert.Single(level.colorItems, i => Shown(i.text1, i.text2) == ink());
         Right(level, right(), () => level.colorText.text + ink() + string.Join(",", level.colorItems.Select(i => Shown(i.text1, i.text2))));
         Wrong(level, level.colorItems.First(i => i != right()));
+        // a second right pick while the labels still roll: each item ends with one label shown and one waiting below
+        Click(right());
+        Engine.Run(0.15f);
+        Click(level.colorItems.Single(i => (Math.Abs(i.text1.rectTransform.localPosition.y) < 50 ? i.text1 : i.text2).text == ink()));
+        Engine.Run(0.5f);
+        Assert.All(level.colorItems, i => Assert.Equal(new[] { -100f, 0f }, new[] { i.text1.rectTransform.localPosition.y, i.text2.rectTransform.localPosition.y }.OrderBy(y => y)));
+        Right(level, right(), () => string.Join(",", level.colorItems.Select(i => Shown(i.text1, i.text2))));
     }
 
     [Fact]

@@ -44,6 +44,8 @@ public class LevelTextColorItem : MonoBehaviour
         }
         else
         {
+            curText.rectTransform.DOKill(true);
+            nextText.rectTransform.DOKill(true);
             nextText.text = _colorStr;
             nextText.color = showColor;
             curText.rectTransform.DOLocalMove(new Vector3(0, 100), 0.3f);

@@ -152,7 +152,7 @@ public class LevelMissColor : LevelBase
 
     Color GetRandomColor()
     {
-        int randomIndex = UnityEngine.Random.Range(0, allColorList.Count - 1);
+        int randomIndex = UnityEngine.Random.Range(0, allColorList.Count);
         Color color = allColorList[randomIndex];
         allColorList.RemoveAt(randomIndex);
         return color;

@@ -55,10 +55,10 @@ public class LevelOddColor : LevelBase
     void UpdateLevel()
     {
         difficultyModifier /= 1.02f;
-        curColor = colorPalette[UnityEngine.Random.Range(0, colorPalette.Length - 1)];
+        curColor = colorPalette[UnityEngine.Random.Range(0, colorPalette.Length)];
         float step = 0.003921569f * difficultyModifier;
         curOddColor = new Color(curColor.r - step, curColor.g - step, curColor.b - step);
-        int oddCupIndex = UnityEngine.Random.Range(0, itemList.Count - 1);
+        int oddCupIndex = UnityEngine.Random.Range(0, itemList.Count);
         for (int i = 0; i < itemList.Count; i++)
         {
             if (i == oddCupIndex)

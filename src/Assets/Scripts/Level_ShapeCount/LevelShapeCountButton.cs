@@ -46,6 +46,8 @@ public class LevelShapeCountButton : MonoBehaviour
         }
         else
         {
+            curText.rectTransform.DOKill(true);
+            nextText.rectTransform.DOKill(true);
             nextText.text = number.ToString();
             curText.rectTransform.DOLocalMove(new Vector3(0, 100), 0.3f);
             nextText.rectTransform.DOLocalMove(new Vector3(0, 0), 0.3f).onComplete = delegate

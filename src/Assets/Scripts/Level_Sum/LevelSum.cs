@@ -58,7 +58,8 @@ public class LevelSum : LevelBase
             }
             else
             {
-                sumItems[i].Init(sum + UnityEngine.Random.Range(minWrongOffset, maxWrongOffset), this);
+                int offset = UnityEngine.Random.Range(minWrongOffset, maxWrongOffset);
+                sumItems[i].Init(sum + (offset != 0 ? offset : maxWrongOffset), this);
             }
         }
     }

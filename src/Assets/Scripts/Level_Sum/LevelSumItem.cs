@@ -51,6 +51,8 @@ public class LevelSumItem : MonoBehaviour
         }
         else
         {
+            curText.rectTransform.DOKill(true);
+            nextText.rectTransform.DOKill(true);
             nextText.text = GetTextStr(sum);
             curText.rectTransform.DOLocalMove(new Vector3(0, 100), 0.3f);
             nextText.rectTransform.DOLocalMove(new Vector3(0, 0), 0.3f).onComplete = delegate

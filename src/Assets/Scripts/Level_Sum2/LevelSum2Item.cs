@@ -35,6 +35,8 @@ public class LevelSum2Item : MonoBehaviour
         }
         else
         {
+            curText.rectTransform.DOKill(true);
+            nextText.rectTransform.DOKill(true);
             nextText.text = curNumber.ToString();
             curText.rectTransform.DOLocalMove(new Vector3(0, 100), 0.3f);
             nextText.rectTransform.DOLocalMove(new Vector3(0, 0), 0.3f).onComplete = delegate

@@ -73,7 +73,7 @@ public class LevelSunShine : LevelBase
         if (twr != null)
         {
             twr.Restart(true, -1);
-            return;
+            twr.Kill();
         }
 
         twr = redLineTsf.DOLocalMove(new Vector3(-253f, 0), redLineMoveTime, false);

@@ -80,6 +80,7 @@ public class LevelHand : LevelBase
                 break;
 
             case GameMode.Normal:
+            case GameMode.Hard:
                 rightType = UnityEngine.Random.Range(1, 4);
                 break;
         }

@@ -92,7 +92,7 @@ public class LevelBiggerSquare : LevelBase
             {
                 count = colorList.Count;
             }
-            float maxSize = ((startMaxSize - startMinSize) * (Singleton<LevelManager>.Instance.levelTime - Singleton<LevelManager>.Instance.curLevelTime) / Singleton<LevelManager>.Instance.levelTime);
+            float maxSize = startMinSize + ((startMaxSize - startMinSize) * (Singleton<LevelManager>.Instance.levelTime - Singleton<LevelManager>.Instance.curLevelTime) / Singleton<LevelManager>.Instance.levelTime);
             if (Random.value > 0.5f)
             {
                 maxSize = startMaxSize;
@@ -171,7 +171,7 @@ public class LevelBiggerSquare : LevelBase
     /// </summary>
     Color GetRandomColor()
     {
-        int index = Random.Range(0, colorList.Count - 1);
+        int index = Random.Range(0, colorList.Count);
         Color color = colorList[index];
         colorList.RemoveAt(index);
         return color;

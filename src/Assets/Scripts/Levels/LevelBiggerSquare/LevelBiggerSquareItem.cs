@@ -45,6 +45,7 @@ public class LevelBiggerSquareItem : MonoBehaviour
         if (twr != null)
         {
             twr.OnComplete(null);
+            twr.Kill();
             twr = null;
         }
     }

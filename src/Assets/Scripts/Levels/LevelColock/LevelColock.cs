@@ -99,11 +99,11 @@ public class LevelColock : LevelBase
 
     private int RandomHour()
     {
-        return Random.Range(1, 12);
+        return Random.Range(1, 13);
     }
 
     private int RandomMinute()
     {
-        return Random.Range(0, 50);
+        return Random.Range(0, 60);
     }
 }

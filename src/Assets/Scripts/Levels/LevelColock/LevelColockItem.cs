@@ -51,6 +51,8 @@ public class LevelColockItem : MonoBehaviour
     {
         hour = _hour;
         minute = _minute;
+        curText.rectTransform.DOKill(true);
+        nextText.rectTransform.DOKill(true);
         nextText.text = TimeStr(hour,minute);
         curText.rectTransform.DOLocalMove(new Vector3(0, 100), 0.3f);
         nextText.rectTransform.DOLocalMove(new Vector3(0, 0), 0.3f).OnComplete(delegate ()
