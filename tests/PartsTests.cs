@@ -83,13 +83,20 @@ public class PartsTests
     public void ParallelFinishesAfterAllItsChildren()
     {
         Leaf a = new Leaf(), b = new Leaf();
-        Begin(new ActParallel(), a, b);
+        ActParallel parallel = Begin(new ActParallel(), a, b);
         Assert.Equal(new[] { 1, 1 }, new[] { a.plays, b.plays });
         a.Finish();
         a.Finish();
         Assert.Equal(0, done);
         b.Finish();
         Assert.Equal(1, done);
+        // played again, it finishes again after all its children
+        parallel.BeginPlay();
+        Engine.Run(0.05f);
+        a.Finish();
+        Assert.Equal(1, done);
+        b.Finish();
+        Assert.Equal(2, done);
     }
 
     [Fact]
@@ -100,6 +107,11 @@ public class PartsTests
         ActSerial serial = Begin(new ActSerial(), a, b);
         a.Finish();
         serial.Stop();
+        Engine.Run(1f);
+        Assert.Equal(0, b.plays);
+        // stopped, begun again and stopped again in its delay, it does not play
+        b.BeginPlay();
+        b.Stop();
         Engine.Run(1f);
         Assert.Equal(0, b.plays);
 

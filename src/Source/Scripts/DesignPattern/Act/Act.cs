@@ -13,6 +13,10 @@ public class Act
     /// </summary>
     public void BeginPlay()
     {
+        if (m_timer == null)
+        {
+            m_timer = new vp_Timer.Handle();
+        }
         vp_Timer.In(m_delayTime, Play, m_timer);
     }
 
@@ -64,6 +68,10 @@ public class Act
         }
         m_release = true;
         m_finishCallBack = null;
+        if (m_timer != null)
+        {
+            m_timer.Cancel();
+        }
         m_timer = null;
         m_delayTime = 0;
     }

@@ -26,6 +26,7 @@ public class ActParallel : ActList
         }
 
         base.Play();
+        m_finishChildAct.Clear();
         for (int i = 0; i < m_childAct.Count; i++)
         {
             if (m_childAct[i] != null)
@@ -34,6 +35,10 @@ public class ActParallel : ActList
             }
         }
         m_playing = true;
+        if (IsAllFinish())
+        {
+            Finish();
+        }
     }
 
     public override void Stop()
