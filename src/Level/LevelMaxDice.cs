@@ -12,9 +12,9 @@ public class LevelMaxDice : LevelBase
     public LevelMaxDiceItem[] diceItems;
     public Sprite[] diceSprite;
 
-    void BtnPress(int _hand, Transform tsf)
+    void BtnPress(int _sum, Transform tsf)
     {
-        if (IsRight(_hand))
+        if (IsRight(_sum))
         {
             AddScore(1);
         }

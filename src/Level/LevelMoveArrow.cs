@@ -37,9 +37,9 @@ public class LevelMoveArrow : LevelBase
         buttonRight.onClick.AddListener(delegate { BtnPress(4, buttonRight.transform); });
     }
 
-    void BtnPress(int _hand, Transform tsf)
+    void BtnPress(int _direction, Transform tsf)
     {
-        if (IsRight(_hand))
+        if (IsRight(_direction))
         {
             AddScore(1);
             Singleton<SoundManager>.Instance.PlayAudio("Audio_btn", false, 1.0f);

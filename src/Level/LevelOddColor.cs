@@ -58,10 +58,10 @@ public class LevelOddColor : LevelBase
         curColor = colorPalette[UnityEngine.Random.Range(0, colorPalette.Length)];
         float step = 0.003921569f * difficultyModifier;
         curOddColor = new Color(curColor.r - step, curColor.g - step, curColor.b - step);
-        int oddCupIndex = UnityEngine.Random.Range(0, itemList.Count);
+        int oddIndex = UnityEngine.Random.Range(0, itemList.Count);
         for (int i = 0; i < itemList.Count; i++)
         {
-            if (i == oddCupIndex)
+            if (i == oddIndex)
             {
                 itemList[i].Init(curOddColor, this);
             }

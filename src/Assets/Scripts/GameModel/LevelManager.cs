@@ -110,12 +110,12 @@ public class LevelManager : Singleton<LevelManager> {
                 string[] strArr = PlayerPrefs.GetString(str).Split(',');
                 if (strArr.Length == 4)
                 {
-                    int data1 = int.Parse(strArr[0]);
-                    int data2 = int.Parse(strArr[1]);
-                    int data3 = int.Parse(strArr[2]);
-                    int data4 = int.Parse(strArr[3]);
+                    int score = int.Parse(strArr[0]);
+                    int year = int.Parse(strArr[1]);
+                    int month = int.Parse(strArr[2]);
+                    int day = int.Parse(strArr[3]);
 
-                    ls.levelScoreDataSocre.Add(new levelScoreData(data1, data2, data3, data4));
+                    ls.levelScoreDataSocre.Add(new levelScoreData(score, year, month, day));
                 }
             }
         }

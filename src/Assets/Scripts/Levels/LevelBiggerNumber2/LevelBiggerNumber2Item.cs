@@ -37,25 +37,25 @@ public class LevelBiggerNumber2Item : MonoBehaviour
     public void UpdateItem()
     {
         errorObj.SetActive(false);
-        int fistartNum = 0;
+        int startNum = 0;
         int baseNum = 0;
         int endNum = 0;
 
         if (lbn2.gameMode == GameMode.Easy)
         {
-            fistartNum = 1;
+            startNum = 1;
             baseNum = 10;
             endNum = 15;
         }
         else if (lbn2.gameMode == GameMode.Normal)
         {
-            fistartNum = 1;
+            startNum = 1;
             baseNum = 15;
             endNum = 20;
         }
         else if (lbn2.gameMode == GameMode.Hard)
         {
-            fistartNum = 10;
+            startNum = 10;
             baseNum = 20;
             endNum = 25;
         }
@@ -63,12 +63,12 @@ public class LevelBiggerNumber2Item : MonoBehaviour
         float value = Random.value;
         if (value > 0.5f)
         {
-            totalNumber = Random.Range(fistartNum, baseNum);
+            totalNumber = Random.Range(startNum, baseNum);
             numberText.text = totalNumber.ToString();
         }
         else
         {
-            int num1 = Random.Range(fistartNum, baseNum);
+            int num1 = Random.Range(startNum, baseNum);
             int num2 = Random.Range(baseNum, endNum);
             if (Random.value > 0.5f)
             {

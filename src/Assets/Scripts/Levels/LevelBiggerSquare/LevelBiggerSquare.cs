@@ -119,7 +119,7 @@ public class LevelBiggerSquare : LevelBase
         }
     }
 
-    bool IsBigger(Color buttonColor, Vector3 imaagePos)
+    bool IsBigger(Color buttonColor, Vector3 imagePos)
     {
         if (Singleton<LevelManager>.Instance.isPlaying == false)
         {
@@ -155,7 +155,7 @@ public class LevelBiggerSquare : LevelBase
 
         if (isBigger == false)
         {
-            Singleton<LevelManager>.Instance.ReduceSec(2, imaagePos);
+            Singleton<LevelManager>.Instance.ReduceSec(2, imagePos);
             Singleton<SoundManager>.Instance.PlayAudio("Audio_error", false, 1f);
         }
         else

@@ -51,21 +51,21 @@ public class LevelColock : LevelBase
             else
             {
                 int hour = curHour;
-                int mintue = curMinute;
+                int minute = curMinute;
                 do
                 {
                     hour = RandomHour();
-                    mintue = RandomMinute();
+                    minute = RandomMinute();
                     if (Singleton<LevelManager>.Instance.isPlaying == false)
                     {
-                        items[i].Init(hour, mintue, this);
+                        items[i].Init(hour, minute, this);
                     }
                     else
                     {
-                        items[i].UpdateItem(hour, mintue);
+                        items[i].UpdateItem(hour, minute);
                     }
 
-                } while (hour == curHour && mintue == curMinute);
+                } while (hour == curHour && minute == curMinute);
             }
         }
     }

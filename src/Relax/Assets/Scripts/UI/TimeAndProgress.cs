@@ -37,15 +37,15 @@ public class TimeAndProgress : MonoBehaviour
 
     public void UpdateProgress(LevelBase levelBase)
     {
-        int sum = levelBase.oneStarScore * 2 - levelBase.twoStarScore;
+        int halfScore = levelBase.oneStarScore * 2 - levelBase.twoStarScore;
         float rate = 0;
-        if (levelBase.score <= sum)
+        if (levelBase.score <= halfScore)
         {
-            rate = 0.5f * (levelBase.score * 1f) / (sum * 1.0f);
+            rate = 0.5f * (levelBase.score * 1f) / (halfScore * 1.0f);
         }
         else if (levelBase.score <= levelBase.threeStarScore)
         {
-            float r = (levelBase.score - sum) * 1.0f / (levelBase.threeStarScore - sum) * 1f;
+            float r = (levelBase.score - halfScore) * 1.0f / (levelBase.threeStarScore - halfScore) * 1f;
             rate = 0.5f + r * 0.5f;
         }
         else
