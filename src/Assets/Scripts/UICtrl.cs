@@ -30,7 +30,7 @@ public class UICtrl : Singleton<UICtrl>
     public void SetCanvasScaler()
     {
         canvasRectTransform = canvasScaler.transform.GetComponent<RectTransform>();
-        if ((UnityEngine.Screen.height * 1f / (UnityEngine.Screen.width * 1f)) < ScreenMiddleRate)
+        if (UnityEngine.Screen.height * 1f / UnityEngine.Screen.width < ScreenMiddleRate)
         {
             canvasScaler.matchWidthOrHeight = 1;
         }

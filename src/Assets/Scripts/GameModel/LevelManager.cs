@@ -229,7 +229,6 @@ public class LevelManager : Singleton<LevelManager> {
     public void UpdateLevelData(int id, int star) {
         if (levelStarDic[id] < star) {
             PlayerPrefs.SetInt(string.Format("star_level{0}", id), star);
-            int preStar = PlayerPrefs.GetInt(string.Format("star_level{0}", id), 0);
             levelStarDic[id] = star;
         }
 
@@ -407,7 +406,6 @@ public class LevelManager : Singleton<LevelManager> {
         int star = levelBase.GetLevelStar();
         UpdateLevelData(curLevel, star);
 
-        RuntimePlatform rp = Application.platform;
         if (curLevel > 0 && lastShowAdLevel < 0)
         {  
             if (Main.Instance.channelType != EChannelType.STARKBAR && Main.Instance.channelType != EChannelType.GooglePlay)
@@ -437,8 +435,6 @@ public class LevelManager : Singleton<LevelManager> {
     }
     
     public string GetLevelKey(LevelType _lt, GameMode _gm) {
-        string str = string.Empty;
-
-        return string.Format("{0}{1}", ((int)_lt).ToString(), ((int)_gm).ToString());
+        return string.Format("{0}{1}", (int)_lt, (int)_gm);
     }
 }

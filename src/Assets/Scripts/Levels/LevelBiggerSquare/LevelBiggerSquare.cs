@@ -188,7 +188,7 @@ public class LevelBiggerSquare : LevelBase
     public LevelBiggerSquareItem CreateItem()
     {
         LevelBiggerSquareItem item = null;
-        GameObject itemObj = Instantiate(itemObject) as GameObject;
+        GameObject itemObj = Instantiate(itemObject);
         item = itemObj.GetComponent<LevelBiggerSquareItem>();
         itemObj.transform.parent = squarRoot;
         itemObj.transform.localScale = Vector3.one;

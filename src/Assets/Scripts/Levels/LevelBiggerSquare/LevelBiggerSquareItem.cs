@@ -20,7 +20,6 @@ public class LevelBiggerSquareItem : MonoBehaviour
         startSize = _startSize;
         rectTsf.DOSizeDelta(Vector2.one * startSize, 0.2f);
         rectTsf.DOLocalRotate(new Vector3(0, 0, Random.Range(0, 180)), 0.1f);
-        startSize = _startSize;
         if (Singleton<LevelManager>.Instance.isPlaying == true)
         {
             Invoke("StartDoSize", 0.3f);

@@ -27,7 +27,7 @@ public class StatisticsUI : MonoBehaviour
     {
         int count;
         int hightScore = Singleton<LevelManager>.Instance.GetHightScore(_lt, _gm);
-        hightScoreText.text = string.Format("HightScore:{0}", Singleton<LevelManager>.Instance.GetHightScore(_lt, _gm));
+        hightScoreText.text = string.Format("HightScore:{0}", hightScore);
         LevelScore levelScore = Singleton<LevelManager>.Instance.GetLevelScore(_lt, _gm);
         count = scoreItems.Length;
         for (int i = 0; i < count; i++)
@@ -46,7 +46,7 @@ public class StatisticsUI : MonoBehaviour
                         levelScore.levelScoreDataSocre[i].year,
                         levelScore.levelScoreDataSocre[i].month,
                         levelScore.levelScoreDataSocre[i].day,
-                        1f* levelScore.levelScoreDataSocre[i].score/ (1f * hightScore));
+                        1f * levelScore.levelScoreDataSocre[i].score / hightScore);
                 }
             }
         }

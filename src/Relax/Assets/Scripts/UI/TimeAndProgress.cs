@@ -41,11 +41,11 @@ public class TimeAndProgress : MonoBehaviour
         float rate = 0;
         if (levelBase.score <= halfScore)
         {
-            rate = 0.5f * (levelBase.score * 1f) / (halfScore * 1.0f);
+            rate = 0.5f * levelBase.score / halfScore;
         }
         else if (levelBase.score <= levelBase.threeStarScore)
         {
-            float r = (levelBase.score - halfScore) * 1.0f / (levelBase.threeStarScore - halfScore) * 1f;
+            float r = (levelBase.score - halfScore) * 1.0f / (levelBase.threeStarScore - halfScore);
             rate = 0.5f + r * 0.5f;
         }
         else
@@ -54,7 +54,7 @@ public class TimeAndProgress : MonoBehaviour
         }
         progressBar.fillAmount = 1 - rate;
 
-        if (levelBase.score == levelBase.oneStarScore * 2 - levelBase.twoStarScore)
+        if (levelBase.score == halfScore)
         {
             progressTsf.DOLocalMove(progressEndPos + new Vector3(-54, 0), 0.3f);
             Singleton<SoundManager>.Instance.PlayAudio(UConst.Sound_star, false);
