@@ -6,7 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 2-14 through the scene the host loads and the calls its buttons make, then the rules they rest on.
+/// The screens, the clock, results, statistics, saved progress and ads, through the scene the host loads
+/// and the calls its buttons make, then the rules they rest on.
 /// </summary>
 public class FlowTests : GameTest
 {

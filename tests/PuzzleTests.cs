@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 15-24: each puzzle read as the player reads the screen; a right answer scores and renews the round,
+/// BiggerNumber to TextColor: each puzzle read as the player reads the screen; a right answer scores and renews the round,
 /// a wrong one shows "-2Sec" and takes 2 seconds off.
 /// </summary>
 public class PuzzleTests : GameTest

@@ -214,7 +214,7 @@ public class LevelManager : Singleton<LevelManager> {
     public void InitLevelData() {
         levelStarDic.Clear();
         InitLevelStarData();
-        for (int i = 0; i < 40; ++i) {
+        for (int i = 0; i < UConst.Level_Count; ++i) {
             int id = i;
             int star = PlayerPrefs.GetInt(string.Format("star_level{0}", id), -1);
             if (star > -1)
@@ -259,7 +259,7 @@ public class LevelManager : Singleton<LevelManager> {
 
     public int GetTotalStar() {
         int count = 0;
-        for (int i = 0; i < 40; ++i) {
+        for (int i = 0; i < UConst.Level_Count; ++i) {
             if(levelStarDic[i] > 0) {
                 count += levelStarDic[i];
             }
@@ -390,7 +390,7 @@ public class LevelManager : Singleton<LevelManager> {
     }
 
     private void ShowAds() {
-        // 步骤1.调用SDK的ShowAd展示广告
+        // 调用SDK的ShowAd展示广告
         GameCtrl.Instance.ShowInterstitial();
     }
 
